@@ -128,7 +128,7 @@ namespace EscProgrammer
             // list; checkIncomingConfig resets it to 0 when it does not.
             c7.SelectedIndex =  (int)p.driveFreq;
             // OpModeIndex is one-based: 1 to 3 select the three entries added above, 0 gives -1
-            // (no selection), and anything above 3 throws.
+            // (no selection); checkIncomingConfig resets a value above 3 to 1.
             c8.SelectedIndex = (int)p.OpModeIndex -1;
             // Showing the profile sets DBDFlag to 1, whatever value was read from the controller.
             this.DataConfig.Profile.DBDFlag = 1;
@@ -212,7 +212,7 @@ namespace EscProgrammer
             else
                 data.Profile.DBDFlag = 0;
             // Equals 1 only when bit 2 is set and bits 3 to 7 are clear. TempRegul is assigned
-            // again from RawDataValues[31] below, and that value is the one kept.
+            // again from RawTimingValues[31] below, and that value is the one kept.
             if ((configBytes[1] << 5) >> 7 == 1)
                 data.Profile.TempRegul = 1;
             else
@@ -242,7 +242,7 @@ namespace EscProgrammer
             data.Profile.startRPM = (int)data.Profile.startRPM;
             data.Profile.endRPM = (int)data.Profile.endRPM;
 
-            data.Profile.TempRegul = data.RawDataValues[31];
+            data.Profile.TempRegul = data.RawTimingValues[31];
             
             //calculate time:
             int i2;
@@ -492,6 +492,13 @@ namespace EscProgrammer
             if(data.Profile.LipoFlag < 1 || data.Profile.LipoFlag > 3){
                 s += "Lipo Flag out of range\r\n";
                 data.Profile.LipoFlag = 1;
+            }
+
+            // Operating Mode: 1 to 3 select a mode and 0 none; SetupProfileDisplay throws above 3.
+            if (data.Profile.OpModeIndex > 3)
+            {
+                s += "Operating Mode out of range\r\n";
+                data.Profile.OpModeIndex = 1;
             }
 
             // Transmitter EE, Neutral, HighVal, LowVal

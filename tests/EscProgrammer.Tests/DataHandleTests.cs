@@ -70,6 +70,7 @@ namespace EscProgrammer.Tests
             v[32 + 18] = 0x00; v[32 + 19] = 0x41; // dead band 6.5
             v[4] = 0x01; v[5] = 0x90;             // neutral 400
             v[24] = 0;                            // Lipo flag
+            v[23] = 5;                            // operating mode
             DataDef d = Decode(v, 4).DataConfig;
 
             Assert.Equal(12.3, d.Profile.minimumDrive);
@@ -78,6 +79,8 @@ namespace EscProgrammer.Tests
             Assert.Equal(0, d.Profile.digBrake);
             Assert.Contains("Dig Brake out of range", d.ERROR_CHECK_STRING);
             Assert.Contains("Lipo Flag out of range", d.ERROR_CHECK_STRING);
+            Assert.Contains("Operating Mode out of range", d.ERROR_CHECK_STRING);
+            Assert.Equal(1, d.Profile.OpModeIndex);
             Assert.DoesNotContain("Dead Band", d.ERROR_CHECK_STRING);
             Assert.True(d.ERROR_TRANSMITTER);
         }
@@ -103,6 +106,7 @@ namespace EscProgrammer.Tests
             DataDef d = h.DataConfig;
             d.Profile.currentLimit = 3;
             d.Profile.boostRate = 300;
+            d.Profile.TempRegul = 1;
             h.CalculateRawData();
 
             Assert.Equal(new byte[] { 0xA5, 0xA5, 0xA5, 0xA5, 4 },
@@ -122,6 +126,7 @@ namespace EscProgrammer.Tests
             Assert.Equal(15, p.appTiming);
             Assert.Equal(300, p.boostRate);
             Assert.Equal(3, p.currentLimit);
+            Assert.Equal(1, p.TempRegul);
         }
 
         [Fact]
