@@ -95,13 +95,11 @@ namespace EscProgrammer
             // while a DataSource is bound.
             c1.DataSource = null ;
             c1.Items.Clear();
-            object[] array = data.MinimumBrakeDef.ToArray();
-            c1.Items.AddRange(array);
+            c1.Items.AddRange(data.MinimumBrakeDef.ToArray());
             
             c2.DataSource = null;
             c2.Items.Clear();
-            array = data.DragBrakeDef.ToArray();
-            c2.Items.AddRange(array);
+            c2.Items.AddRange(data.DragBrakeDef.ToArray());
 
             c3.DataSource = null ;
             c3.Items.Clear();
@@ -201,8 +199,8 @@ namespace EscProgrammer
             data.Profile.brakeFreq = (data.CURRENT_PROFILE_NUMBER == 1) ? (byte)(configBytes[17] - 1) : configBytes[17];
             data.Profile.brakeEndpoint = (data.CURRENT_PROFILE_NUMBER == 1) ? (byte)(configBytes[18] - 1) : configBytes[18];
             data.Profile.driveFreq = (data.CURRENT_PROFILE_NUMBER == 1) ? (byte)(configBytes[19] - 1) : configBytes[19];
-            data.Profile.motorTimingTrip = (byte)(configBytes[21]);
-            data.Profile.reverseDisable = (byte)configBytes[22];
+            data.Profile.motorTimingTrip = configBytes[21];
+            data.Profile.reverseDisable = configBytes[22];
             data.Profile.LipoFlag = configBytes[24];
             data.Profile.OpModeIndex = configBytes[23];
             // Equals 1 only when bit 6 is set and bit 7 is clear, matching the 0x40 written in
@@ -339,7 +337,7 @@ namespace EscProgrammer
                 data.DataByte3[16] = (byte)(digVal >> 8);
                 data.DataByte3[17] = (byte)(digVal);
 
-                digVal = digVal = (int)((int)(data.Profile.deadBand * 10) / 10d * 10);
+                digVal = (int)((int)(data.Profile.deadBand * 10) / 10d * 10);
                 data.DataByte3[18] = (byte)(digVal >> 8);
                 data.DataByte3[19] = (byte)(digVal);
 
@@ -423,8 +421,7 @@ namespace EscProgrammer
                 // timestamp.
                 TimeSpan t = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0));
                 double secondsSinceEpoch = t.TotalSeconds;
-                string st1 = ((int)secondsSinceEpoch).ToString();
-                int i1 = int.Parse(st1);
+                int i1 = (int)secondsSinceEpoch;
                 data.DataByte5[0] = (byte)(i1 >> 24);
                 // Shifting left then right leaves the wanted byte in the low 8 bits, giving a
                 // big-endian layout.

@@ -48,7 +48,7 @@ namespace EscProgrammer
                         String s = "";
                         // Reads up to the next comma, or to the end of the file for the last
                         // value.
-                        while ((c = sr.Read()) != Convert.ToUInt16(','))
+                        while ((c = sr.Read()) != ',')
                         {
                             if (c == -1)
                                 break;
