@@ -80,7 +80,7 @@ namespace EscProgrammer
             ShowProfile();
         }
 
-        private void RunOnFile(FileDialog dialog, Action<string> job)
+        private void RunOnFile(FileDialog dialog, Action<string> action)
         {
             using (dialog)
             {
@@ -88,7 +88,7 @@ namespace EscProgrammer
                     return;
                 try
                 {
-                    job(dialog.FileName);
+                    action(dialog.FileName);
                 }
                 catch (Exception ex)
                 {
